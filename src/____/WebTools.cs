@@ -18,10 +18,6 @@ using System.Management;
 using System.Linq;
 using telnolor;
 
-using mshtml;
-
-using SHDocVw;
-
 
 
 
@@ -68,13 +64,13 @@ namespace 网站监控
                     // posted.
                     if (exp.Message.IndexOf("远程服务器返回错误") < 0 && exp.Message.IndexOf("正在中止线程") < 0)
                     {
-                        // Each call writes its own file, named from the current time with spaces
-                        // and colons replaced, plus the millisecond. StreamWriter overwrites, so
+                        // Each call writes its own file, named from the current time with spaces,
+                        // colons and date slashes replaced, plus the millisecond. StreamWriter overwrites, so
                         // two calls in the same millisecond keep only the last.
                         string er = DateTime.Now.ToString() + "," + exp.Message + "," + exp.StackTrace.ToString() + "," + exp.Source.ToString() + "," + exp.TargetSite.ToString() + "," + info;
 
                         // Create a new file     
-                        using (StreamWriter sw = new StreamWriter(Form1.path + "\\logs\\er_" + DateTime.Now.ToString().Replace(" ", "_").Replace(":", "_") + "_" + DateTime.Now.Millisecond.ToString() + ".txt"))
+                        using (StreamWriter sw = new StreamWriter(Form1.path + "\\logs\\er_" + DateTime.Now.ToString().Replace(" ", "_").Replace(":", "_").Replace("/", "_") + "_" + DateTime.Now.Millisecond.ToString() + ".txt"))
                         {
                             sw.Write(er);
                         }
@@ -86,7 +82,7 @@ namespace 网站监控
                 else
                 {
                     //写日志
-                    using (StreamWriter sw = new StreamWriter(Form1.path + "\\logs\\er_" + DateTime.Now.ToString().Replace(" ", "_").Replace(":", "_") + "_" + DateTime.Now.Millisecond.ToString() + ".txt"))
+                    using (StreamWriter sw = new StreamWriter(Form1.path + "\\logs\\er_" + DateTime.Now.ToString().Replace(" ", "_").Replace(":", "_").Replace("/", "_") + "_" + DateTime.Now.Millisecond.ToString() + ".txt"))
                     {
                         // With no exception, only the timestamp and info are written, and nothing
                         // is posted.
