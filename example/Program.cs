@@ -7,22 +7,22 @@ namespace example
     /// <summary>
     /// Uses the 浏览器 controls on a form and does the Internet Explorer ActiveX host's part, which
     /// Mono's WebBrowser does not have: MSHTML's call to ShowMessage, and the native browser object
-    /// handed to AttachInterfaces.
+    /// handed to AttachInterfaces. The tests use the same host part.
     /// </summary>
-    static class Program
+    public static class Program
     {
-        class Browser1 : MyWebBrowser1
+        public class Browser1 : MyWebBrowser1
         {
             public WebBrowserSiteBase Site1() { return CreateWebBrowserSiteBase(); }
         }
 
-        class Browser2 : MyWebBrowser2
+        public class Browser2 : MyWebBrowser2
         {
             public void Attach(object native) { AttachInterfaces(native); }
         }
 
         // The browser object that the host would hand over.
-        class Native : SHDocVw.IWebBrowser2
+        public class Native : SHDocVw.IWebBrowser2
         {
             public bool Silent { get; set; }
         }

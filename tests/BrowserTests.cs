@@ -1,28 +1,13 @@
 using System;
-using System.Windows.Forms;
 using Xunit;
 using 浏览器;
+using static example.Program;
 
 namespace 网站监控.Tests
 {
-    // Each test does the ActiveX host's part, which Mono's WebBrowser does not have.
+    // The example's classes do the ActiveX host's part, which Mono's WebBrowser does not have.
     public class BrowserTests
     {
-        class Browser1 : MyWebBrowser1
-        {
-            public WebBrowserSiteBase Site1() { return CreateWebBrowserSiteBase(); }
-        }
-
-        class Browser2 : MyWebBrowser2
-        {
-            public void Attach(object native) { AttachInterfaces(native); }
-        }
-
-        class Native : SHDocVw.IWebBrowser2
-        {
-            public bool Silent { get; set; }
-        }
-
         [Fact]
         public void MyWebBrowser1_site_answers_script_message_as_shown()
         {

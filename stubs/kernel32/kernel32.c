@@ -30,8 +30,8 @@ void GlobalMemoryStatus(MEMORY_INFO *m)
     unit = si.mem_unit;
     total = si.totalram * unit;
     avail = (si.freeram + si.bufferram) * unit;
-    /* The page file stands for RAM and swap together, as Windows' commit limit does; a 64-bit
-     * process's virtual space is larger still, so it is given the same figures. */
+    /* The page file stands for RAM and swap together, as Windows' commit limit does; virtual
+     * memory gets the same figures, what a process here can commit. */
     commit = total + si.totalswap * unit;
     commit_avail = avail + si.freeswap * unit;
 
