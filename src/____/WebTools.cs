@@ -65,8 +65,8 @@ namespace 网站监控
                     if (exp.Message.IndexOf("远程服务器返回错误") < 0 && exp.Message.IndexOf("正在中止线程") < 0)
                     {
                         // Each call writes its own file, named from the current time with spaces,
-                        // colons and date slashes replaced, plus the millisecond. StreamWriter overwrites, so
-                        // two calls in the same millisecond keep only the last.
+                        // colons and date slashes replaced, plus the millisecond. StreamWriter
+                        // overwrites, so two calls in the same millisecond keep only the last.
                         string er = DateTime.Now.ToString() + "," + exp.Message + "," + exp.StackTrace.ToString() + "," + exp.Source.ToString() + "," + exp.TargetSite.ToString() + "," + info;
 
                         // Create a new file     
