@@ -12,8 +12,10 @@ namespace 网站监控.Tests
             // a keyword at 0 or not found gives nothing
             Assert.Equal("", WebTools.tiqu_str("key1 abc", "key1", 0));
             Assert.Equal("", WebTools.tiqu_str(html, "none", 0));
-            // kind 1 starts at jiangechazhao's count, inside the 20 leading spaces
-            Assert.Equal("abcdefgh", WebTools.tiqu_str("ab cd\tefgh", "ab$cd", 1));
+            // kind 1 cuts around keywords in sequence, and nothing when they are not
+            html = new string('x', 100) + "ab cd" + new string('y', 60);
+            Assert.Equal(new string('x', 20) + "abcd" + new string('y', 20), WebTools.tiqu_str(html, "ab$cd", 1));
+            Assert.Equal("", WebTools.tiqu_str("xx ab      cd", "ab$cd", 1));
         }
 
         [Fact]

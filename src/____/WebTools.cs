@@ -206,8 +206,9 @@ namespace 网站监控
 
 
             int minNum = 0;
-            // Row k holds keyword k's positions, at most 20000 of them; unused slots stay 0.
-            int[,] listNum = new int[gjzAr.Count() + 1, 20000];
+            // Row k holds keyword k's positions; unused slots stay 0. A keyword occurs at most
+            // html.Length times, so a large page widens the rows past 20000.
+            int[,] listNum = new int[gjzAr.Count() + 1, Math.Max(20000, html.Length)];
             int k = 0, i;
 
             for (k = 0; k < gjzAr.Count(); k++)
@@ -257,7 +258,8 @@ namespace 网站监控
 
         /// <summary>
         /// Cuts a snippet around a keyword. kind 0 starts at the first case-insensitive match of
-        /// gjz; any other kind takes the start from jiangechazhao's count.
+        /// gjz; any other kind, when jiangechazhao finds the '$'-separated keywords in sequence,
+        /// starts at the first match of the first keyword.
         /// </summary>
         public static string tiqu_str(string html, string gjz, int kind)
         {
@@ -271,7 +273,7 @@ namespace 网站监控
             }
             else
             {
-                zhi = jiangechazhao(html, gjz);
+                zhi = jiangechazhao(html, gjz) > 0 ? html.IndexOf(gjz.Split('$')[0]) : -1;
             }
 
 
@@ -890,8 +892,8 @@ namespace 网站监控
                 httpReq.Credentials = CredentialCache.DefaultCredentials;
                 HttpWebResponse httpRes = (HttpWebResponse)httpReq.GetResponse();
                 size = httpRes.ContentLength;
-                httpRes.Close();
                 Info = Info + "|大小：" + GetSize(size) + "|额外信息：" + httpRes.Server;
+                httpRes.Close();
 
 
             }
