@@ -30,7 +30,7 @@ namespace 网站监控
     internal class WebTools
     {
         //获取系统参数
-        [DllImport("kernel32 ")]
+        [DllImport("kernel32")]
         public static extern void GlobalMemoryStatus(ref MEMORY_INFO meminfo);
 
         //md5加密字符

@@ -1,5 +1,5 @@
 /* Stand-in for kernel32's GlobalMemoryStatus, which exists only on Windows. Mono's DllImport of
- * "kernel32 " finds it as "libkernel32 .so" beside 网站监控.exe; the 网站监控 build compiles it
+ * "kernel32" finds it as "libkernel32.so" beside 网站监控.exe; the 网站监控 build compiles it
  * with gcc where the OS is not Windows. It fills WebTools.MEMORY_INFO from sysinfo(). */
 #include <stdint.h>
 #include <sys/sysinfo.h>
