@@ -165,11 +165,7 @@ namespace 网站监控
 
             try
             {
-                string s = null;
-
-
-
-                if ((url.IndexOf("?") < 0 && url.IndexOf("=") > 0) || (url.IndexOf("?") > 0 && url.IndexOf("?") > url.IndexOf("=")) || url.ToLower().StartsWith("http:///") || url == null || url.ToString().IndexOf("mailto:") >= 0)
+                if ((url.IndexOf("?") < 0 && url.IndexOf("=") > 0) || (url.IndexOf("?") > 0 && url.IndexOf("?") > url.IndexOf("=")) || url.ToLower().StartsWith("http:///") || url == null || url.IndexOf("mailto:") >= 0)
                 {
                     return null;
                 }
@@ -183,8 +179,7 @@ namespace 网站监控
 
                 }
 
-                s = MapPath(url, parentUrl);
-                return s;
+                return MapPath(url, parentUrl);
             }
             catch (Exception)
             {
@@ -208,19 +203,19 @@ namespace 网站监控
             int minNum = 0;
             // Row k holds keyword k's positions; unused slots stay 0. A keyword occurs at most
             // html.Length times, so a large page widens the rows past 20000.
-            int[,] listNum = new int[gjzAr.Count() + 1, Math.Max(20000, html.Length)];
+            int[,] listNum = new int[gjzAr.Length + 1, Math.Max(20000, html.Length)];
             int k = 0, i;
 
-            for (k = 0; k < gjzAr.Count(); k++)
+            for (k = 0; k < gjzAr.Length; k++)
             {
                 int[] strAr_t = GetSubStrCountInStr(html, gjzAr[k], 0);
                 // minNum ends as the largest occurrence count among the keywords.
-                if (minNum < strAr_t.Count())
+                if (minNum < strAr_t.Length)
                 {
-                    minNum = strAr_t.Count();
+                    minNum = strAr_t.Length;
                 }
 
-                for (i = 0; i < strAr_t.Count(); i++)
+                for (i = 0; i < strAr_t.Length; i++)
                 {
                     listNum[k, i] = strAr_t[i];
                 }
@@ -231,7 +226,7 @@ namespace 网站监控
             for (m = 0; m < minNum; m++)
             {
                 int okk = 0;
-                for (n = 0; n < gjzAr.Count() - 1; n++) //关键词是逐级出现。
+                for (n = 0; n < gjzAr.Length - 1; n++) //关键词是逐级出现。
                 {
                     for (i = 0; i < minNum; i++)
                     {
@@ -245,7 +240,7 @@ namespace 网站监控
 
 
                 // With a single keyword there are no pairs, so every occurrence counts.
-                if (okk == gjzAr.Count() - 1)
+                if (okk == gjzAr.Length - 1)
                 {
                     ok++;
                 }
@@ -350,7 +345,7 @@ namespace 网站监控
             Uri pUrl = new Uri(site);
             Uri nowUrl = new Uri(now_html_url);
 
-            string SourceString = sbs.ToString();
+            string SourceString = sbs;
             // Dropping the openpop wrapper lets href="javascript:openpop('x.htm')" match as plain
             // x.htm. Every "')" in the page is removed too.
             SourceString = SourceString.Replace("javascript:openpop('", "");
@@ -365,7 +360,7 @@ namespace 网站监控
             {
                 //strInParameter  -  抓取的标签
 
-                strInParameter = m.Groups["href"].Value.ToString().Trim();
+                strInParameter = m.Groups["href"].Value.Trim();
                 strInParameter = strInParameter.Replace("\"", "");
                 strInParameter = strInParameter.Replace("'", "");
 
@@ -392,7 +387,7 @@ namespace 网站监控
                             for (int k = 0; k < al.Count; k++)
                             {
 
-                                if (strInParameter.ToString() == al[k].ToString())
+                                if (strInParameter == al[k].ToString())
                                 {
                                     num_exist = 1;
                                     break;
@@ -406,7 +401,7 @@ namespace 网站监控
                             }
                         }
                     }
-                    catch (Exception E)
+                    catch (Exception)
                     {
  
                     }
@@ -440,7 +435,7 @@ namespace 网站监控
                                 for (int k = 0; k < al.Count; k++)
                                 {
 
-                                    if (strInParameter.ToString() == al[k].ToString())
+                                    if (strInParameter == al[k].ToString())
                                     {
                                         num_exist = 1;
                                         break;
@@ -466,17 +461,16 @@ namespace 网站监控
             // against site rather than the current page.
             Uri pUrl = new Uri(site);
  
-            string SourceString = sbs.ToString();
             string strInParameter = string.Empty;
             const string Pattern = "<frame[^>]+src=\\s*(?:(?<src>[^]+)|\"(?<src>[^\"]+)\"|(?<src>[^>\\s]+))\\s*[^>]*>";
             Regex r = new Regex(Pattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
             ArrayList al = new ArrayList();
-            MatchCollection mc = r.Matches(SourceString);
+            MatchCollection mc = r.Matches(sbs);
 
 
             foreach (Match m in mc)
             {
-                strInParameter = m.Groups["src"].Value.ToString().Trim();
+                strInParameter = m.Groups["src"].Value.Trim();
                 strInParameter = strInParameter.Replace("\"", "");
                 strInParameter = strInParameter.Replace("'", "");
 
@@ -515,7 +509,7 @@ namespace 网站监控
                         for (int k = 0; k < al.Count; k++)
                         {
 
-                            if (strInParameter.ToString() == al[k].ToString())
+                            if (strInParameter == al[k].ToString())
                             {
                                 num_exist = 1;
                                 break;
@@ -627,7 +621,6 @@ namespace 网站监控
             // Returns every start index of substr, overlaps included, since the search resumes one
             // character after each hit: "aaa" with "aa" gives [0, 1].
             int pos = -1;
-            int num = 0;
             List<int> plist = new List<int>();
             do
             {
@@ -635,7 +628,6 @@ namespace 网站监控
                 if (pos > -1)
                 {
                     StartPos = pos + 1;
-                    num++;
                     plist.Add(pos);
                 }
             } while (pos > -1 && StartPos < str.Length);
@@ -825,7 +817,7 @@ namespace 网站监控
 
                 return str1.ToString();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return "";
             }
