@@ -116,11 +116,11 @@ namespace 网站监控
 
             string[] listStr = pattern.Split('|');
 
-            foreach (string dum in listStr)
+            foreach (string ext in listStr)
             {
-                // Matches when the last dum.Length+1 characters are exactly "." + dum,
+                // Matches when the last ext.Length+1 characters are exactly "." + ext,
                 // case-sensitive: "/a/b.htm" matches "htm", "/a/b.HTM" does not.
-                if (str.Length > dum.Length && str.Substring(str.Length - dum.Length - 1).IndexOf("." + dum) == 0)
+                if (str.Length > ext.Length && str.Substring(str.Length - ext.Length - 1).IndexOf("." + ext) == 0)
                 {
                     return 2;//静态页面
                 }
@@ -129,9 +129,9 @@ namespace 网站监控
             pattern = "rar|swf|doc|xls|docx|pdf|jpg|gif|jpeg|bmp|zip|exe|rm|mp3|mpeg|rmvb|wmv|wma|flv|dll|ico|png|tif|cab|msi|mdb";
             listStr = pattern.Split('|');
 
-            foreach (string dum in listStr)
+            foreach (string ext in listStr)
             {
-                if (str.Length > dum.Length && str.Substring(str.Length - dum.Length - 1).IndexOf("." + dum) == 0)//不是可以访问的页面(网页，asp，js等)
+                if (str.Length > ext.Length && str.Substring(str.Length - ext.Length - 1).IndexOf("." + ext) == 0)//不是可以访问的页面(网页，asp，js等)
                 {
                     return 0;
                 }
@@ -190,7 +190,7 @@ namespace 网站监控
 
         /// <summary>
         /// Counts keyword sequences in html; str holds keywords separated by '$'. For each index m
-        /// below minNum, okk sums, over every adjacent keyword pair, how many positions of the next
+        /// below maxNum, okk sums, over every adjacent keyword pair, how many positions of the next
         /// keyword lie 1 to 5 characters after the m-th position of the current one. m counts when
         /// that sum equals the number of pairs. Example: "ab$cd" in "ab cd" gives positions 0 and
         /// 3, a gap of 3, so the result is 1.
@@ -200,7 +200,7 @@ namespace 网站监控
             string[] gjzAr = str.Split('$');
 
 
-            int minNum = 0;
+            int maxNum = 0;
             // Row k holds keyword k's positions; unused slots stay 0. A keyword occurs at most
             // html.Length times, so a large page widens the rows past 20000.
             int[,] listNum = new int[gjzAr.Length + 1, Math.Max(20000, html.Length)];
@@ -209,10 +209,9 @@ namespace 网站监控
             for (k = 0; k < gjzAr.Length; k++)
             {
                 int[] strAr_t = GetSubStrCountInStr(html, gjzAr[k], 0);
-                // minNum ends as the largest occurrence count among the keywords.
-                if (minNum < strAr_t.Length)
+                if (maxNum < strAr_t.Length)
                 {
-                    minNum = strAr_t.Length;
+                    maxNum = strAr_t.Length;
                 }
 
                 for (i = 0; i < strAr_t.Length; i++)
@@ -223,12 +222,12 @@ namespace 网站监控
 
 
             int ok = 0, m, n;
-            for (m = 0; m < minNum; m++)
+            for (m = 0; m < maxNum; m++)
             {
                 int okk = 0;
                 for (n = 0; n < gjzAr.Length - 1; n++) //关键词是逐级出现。
                 {
-                    for (i = 0; i < minNum; i++)
+                    for (i = 0; i < maxNum; i++)
                     {
                         if ((listNum[n + 1, i] - listNum[n, m]) <= 5 && (listNum[n + 1, i] - listNum[n, m]) > 0)
                         {
@@ -337,15 +336,15 @@ namespace 网站监控
 
 
         //匹配html中的所有标签的值（含有href的标签）
-        public static ArrayList GetAbsoluteLink(string sbs, string site, string www, string now_html_url)
+        public static ArrayList GetAbsoluteLink(string html, string site, string www, string now_html_url)
         {
-            // Collects distinct in-site links from anchors and from openpop('...') calls in sbs,
+            // Collects distinct in-site links from anchors and from openpop('...') calls in html,
             // resolved against now_html_url, in first-seen order. site and now_html_url must be
             // absolute, or these constructors throw.
             Uri pUrl = new Uri(site);
             Uri nowUrl = new Uri(now_html_url);
 
-            string SourceString = sbs;
+            string SourceString = html;
             // Dropping the openpop wrapper lets href="javascript:openpop('x.htm')" match as plain
             // x.htm. Every "')" in the page is removed too.
             SourceString = SourceString.Replace("javascript:openpop('", "");
@@ -416,7 +415,7 @@ namespace 网站监控
                     // Scans the lowercased original source, so these URLs come out lowercased. The
                     // scan reruns for every anchor passing the length check; the duplicate test
                     // stops repeats.
-                    match = re.Match(sbs.ToLower());
+                    match = re.Match(html.ToLower());
                     for (; match.Success; match = match.NextMatch())
                     {
                         strInParameter = match.Groups[1].ToString();
@@ -455,7 +454,7 @@ namespace 网站监控
         }
 
         //把html代码中的frame加进来
-        public static ArrayList GetAbsoluteLink_frame(string sbs, string site, string www)
+        public static ArrayList GetAbsoluteLink_frame(string html, string site, string www)
         {
             // Same filtering as GetAbsoluteLink for frame src values, but relative paths resolve
             // against site rather than the current page.
@@ -465,7 +464,7 @@ namespace 网站监控
             const string Pattern = "<frame[^>]+src=\\s*(?:(?<src>[^]+)|\"(?<src>[^\"]+)\"|(?<src>[^>\\s]+))\\s*[^>]*>";
             Regex r = new Regex(Pattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
             ArrayList al = new ArrayList();
-            MatchCollection mc = r.Matches(sbs);
+            MatchCollection mc = r.Matches(html);
 
 
             foreach (Match m in mc)
@@ -572,9 +571,9 @@ namespace 网站监控
 
             string[] listStr = pattern.Split('|');
 
-            foreach (string dum in listStr)
+            foreach (string ext in listStr)
             {
-                if (str.Length > dum.Length && str.Substring(str.Length - dum.Length - 1).IndexOf("." + dum) == 0)
+                if (str.Length > ext.Length && str.Substring(str.Length - ext.Length - 1).IndexOf("." + ext) == 0)
                 {
                     return "100";//静态页面
                 }
